@@ -48,7 +48,7 @@ public class Popsi : MonoBehaviour
 
                     gameHandler.popsiCount += 1;
 
-                    StartCoroutine(gameHandler.PopsiCooldown());
+                    gameHandler.StartCoroutine(gameHandler.PopsiCooldown());
                 }
 
                 else

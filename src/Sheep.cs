@@ -39,7 +39,7 @@ public class Sheep : MonoBehaviour
                 else if (!gameHandler.secondClone){
                     StartCoroutine(gameHandler.CloneSecond());
                 }
-                if (gameHandler.secondClone && gameHandler.secondClone){
+                if (gameHandler.firstClone && gameHandler.secondClone){
                     gameHandler.AddToScore(powerupPoints);
                 }
                 StartCoroutine(waiter());

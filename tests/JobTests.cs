@@ -83,6 +83,9 @@ public class JobTests : Play
         Assert.InRange(ship.velocity.x, 5f, 5.9f);
         Run("hold D;wait 3;release D");
         Assert.Equal(7f, Ship.x);
+        var still = Ship.y;
+        Run("wait 0.5");
+        Assert.NotEqual(still, Ship.y);
         Run("touch 20 540;wait 0.1;untouch;wait 0.02");
         Assert.True(ship.velocity.x < 0f);
         Assert.Contains("made bullet(Clone)", output);

@@ -121,6 +121,8 @@ public class EnemyAIMGuy : MonoBehaviour
 
     IEnumerator MoveAway()
     {
+        // A retreat under way is not started again, so it fires once and turns back once.
+        if (!targeting) { yield break; }
         shooting = !shooting;
         targeting = !targeting;
         // The retreat point is random, at x 4–5 and y -1 to 1.

@@ -7,6 +7,7 @@ public class ShieldController : MonoBehaviour
 {
     private GameHandler gameHandler;
     private SpriteRenderer spriteRenderer;
+    private bool coolingDown;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,7 +20,8 @@ public class ShieldController : MonoBehaviour
     {
         // Sprite visibility follows shieldIsActive every frame.
         if (gameHandler.shieldIsActive){
-            StartCoroutine(ShieldCoolDown(gameHandler.shieldCoolDown));
+            // One countdown a shield, so an old one cannot clear the next shield.
+            if (!coolingDown) { StartCoroutine(ShieldCoolDown(gameHandler.shieldCoolDown)); }
             spriteRenderer.enabled = true;
         }else{
            spriteRenderer.enabled = false;
@@ -32,8 +34,10 @@ public class ShieldController : MonoBehaviour
     private IEnumerator ShieldCoolDown(int seconds)
 {
     {
+        coolingDown = true;
         yield return new WaitForSeconds(seconds);
         gameHandler.shieldIsActive = false;
+        coolingDown = false;
     }
 
 }

@@ -145,6 +145,7 @@ public class JobTests : Play
         var near = Put(Prefab("AIMGuy Spawner"), Ship.x + 2.5f, Ship.y - 0.03f);
         Run("press Space;wait 0.08");
         Assert.Equal(0.9f, near.GetComponent<SpriteRenderer>().color.g, 3);
+        Assert.Equal(0.8f, Game.playerHealth, 3);
     }
 
     [Fact]
@@ -203,6 +204,9 @@ public class JobTests : Play
         Assert.True(Find<SpriteRenderer>("Shield").enabled);
         Run("wait 10");
         Assert.False(Game.shieldIsActive);
+        Put(PowerUp("Shield"), Ship.x, Ship.y);
+        Run("wait 1");
+        Assert.True(Game.shieldIsActive);
     }
 
     [Fact]

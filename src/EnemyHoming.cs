@@ -21,7 +21,7 @@ public class EnemyHoming : MonoBehaviour
         // Stops moving once the ship transform is gone.
         if (gameHandler.currentShipTransform != null) 
         {
-            targetPosition = (Vector2)gameHandler.currentShipTransform.position;
+            targetPosition = gameHandler.currentShipTransform.position;
             rb.position = Vector2.MoveTowards(rb.position, targetPosition, speed);
         }
         

@@ -11,7 +11,7 @@ public class BossDog : MonoBehaviour
 
     Rigidbody2D rb;
     bool tacoDropped;
-    Vector2 target;
+    Vector2 velocity;
     float speed;
 
     void Awake()
@@ -28,8 +28,8 @@ public class BossDog : MonoBehaviour
     void FixedUpdate()
     {
         // Moves down at 3 units per second. MovePosition keeps the body in the physics step.
-        target = new Vector2(0f, speed * -1);
-        rb.MovePosition(rb.position + target * Time.fixedDeltaTime);
+        velocity = new Vector2(0f, speed * -1);
+        rb.MovePosition(rb.position + velocity * Time.fixedDeltaTime);
     }
 
     void Update()

@@ -4,7 +4,7 @@ public class Enemy : MonoBehaviour
 {
     Rigidbody2D rb;
     float thrust;
-    Vector3 target;
+    Vector3 force;
 
     void Start()
     {
@@ -12,8 +12,8 @@ public class Enemy : MonoBehaviour
         // A single leftward push of 45–150. OnBecameInvisible removes the enemy once it leaves
         // view.
         thrust = Random.Range(15f, 50f);
-        target = new Vector3(-3f * thrust, 0f, 0f);
-        rb.AddForce(target);
+        force = new Vector3(-3f * thrust, 0f, 0f);
+        rb.AddForce(force);
     }
 
     void Update()

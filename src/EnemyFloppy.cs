@@ -4,7 +4,7 @@ public class EnemyFloppy : MonoBehaviour
 {
     public Rigidbody2D rb;
     float thrust;
-    Vector3 target;
+    Vector3 force;
 
     Vector2 targetPosition;
 
@@ -13,9 +13,9 @@ public class EnemyFloppy : MonoBehaviour
         rb = GetComponent<Rigidbody2D>();
         thrust = Random.Range(10f, 30f);
         // Push of 30–90 to the left and slightly down.
-        target = new Vector3(-3f * thrust, -1f, 0f);
+        force = new Vector3(-3f * thrust, -1f, 0f);
         targetPosition = new Vector2(-3f * thrust, transform.position.y);
-        rb.AddForce(target);
+        rb.AddForce(force);
     }
 
     void Update()
